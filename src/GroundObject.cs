@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public abstract class GroundObject : MonoBehaviour
+{
+    public SpriteRenderer spriteRenderer;
+    public Vector3 offset;
+
+    protected GroundObject()
+    {
+        
+    }
+
+    public void SetParent(Transform parent)
+    {
+        transform.parent = parent;
+        transform.position = parent.position;
+        transform.Translate(offset);
+    }
+
+    public virtual void Awake()
+    {
+        spriteRenderer = GetComponent<SpriteRenderer>();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HatAndStripe : MonoBehaviour
+{
+    public SpriteRenderer spriteRendererHat;
+    public SpriteRenderer spriteRendererStripe;
+}
