@@ -39,7 +39,7 @@ public class ButtonFireEyes : MonoBehaviour
         {
             game.level.HidePosibleMove();
             game.level.knight.State = game.level.knight.State == KnightState.fireeyes ? //меняем состояние на противоположное
-                KnightState.idle : KnightState.fireeyes;//если уже fireEyes - то на idle иначе сам ставим fireEyes
+                KnightState.normal : KnightState.fireeyes;//если уже fireEyes - то на normal иначе сам ставим fireEyes
         }
     }
 }

@@ -1,10 +1,7 @@
 using UnityEngine;
 
-public class MenuSound : MonoBehaviour
+public class MenuSound : SoundBehaviour
 {
-    public AudioSource audioSource;
-
-    public AudioClip audioClick;
     public AudioClip audioBuyItem;
     public AudioClip audioAchivmentUnlock;
 
@@ -13,14 +10,5 @@ public class MenuSound : MonoBehaviour
     public void Start()
     {
         Instance = this;
-    }
-
-    public void PlaySound(AudioClip ac)
-    {
-        if (GameData.save.soundOn)
-        {
-            audioSource.clip = ac;
-            audioSource.Play();
-        }
     }
 }

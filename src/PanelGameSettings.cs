@@ -31,7 +31,7 @@ public class PanelGameSettings : PanelSettings
         gameSound.PlaySound(gameSound.audioClick);
         ShowAds();
         // The replay event is recorded before saving so that the saved slot already includes it.
-        GameData.Slot.EventOccur(GameEventType.replay);
+        GameData.Slot.EventOccur(GameEventType.replay, 1);
         GameData.SaveGame();
         PanelLoading.Instance.gameObject.SetActive(true);
         SceneManager.LoadScene("Game");

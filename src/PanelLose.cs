@@ -49,7 +49,7 @@ public class PanelLose : PanelMoveable
         gameSound.PlaySound(gameSound.audioClick);
 
         ShowAds();
-        GameData.Slot.EventOccur(GameEventType.replay);
+        GameData.Slot.EventOccur(GameEventType.replay, 1);
         GameData.SaveGame();
         PanelLoading.Instance.gameObject.SetActive(true);
         SceneManager.LoadScene("Game");

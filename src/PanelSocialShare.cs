@@ -168,7 +168,7 @@ public class PanelSocialShare : MonoBehaviour {
 	}
 
 	// enable check
-	public void OnEnble()
+	public void OnEnable()
 	{
 		this.isReward = false;	
 	}

@@ -18,7 +18,7 @@ public class PanelTicTacToe : MonoBehaviour
 	public Text textScore2;
 	public PanelEndGame panelEndGame;
 	public PanelLoading panelLoading;
-	public AdsAppodeal adsAppodeal;
+	public AdsAdMob adsAppodeal;
 	public TicTacToeSounds sound;
 	
 	// count of rounds won by the knight

@@ -1,0 +1,63 @@
+/*
+ * Base of the tests: each starts the program as the README's start does, on a fresh save in a
+ * temporary GAME_DATA_DIR, and drives it with the host's typed commands. The engine and GameData are
+ * static, so the tests run one at a time.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-test").FullName);
+    }
+
+    protected GameTest()
+    {
+        File.Delete(GameData.saveFileName);
+        GameData.LoadGame();
+        GameData.slotSelected = -1;
+        GameData.IsBonusLevel = false;
+        Engine.errors.Clear();
+        Host.Start();
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Execute(command);
+        }
+    }
+
+    /// <summary>The content of the active text whose path ends with the name, or null.</summary>
+    protected static string Text(string name)
+    {
+        string line = Host.Show().FirstOrDefault(l => l.StartsWith("text ") && l.Substring(0, l.IndexOf(": ")).EndsWith("/" + name));
+        return line?.Substring(line.IndexOf(": ") + 2);
+    }
+
+    /// <summary>"on", "off" or null (not shown) for the button whose path ends with the name.</summary>
+    protected static string Button(string name)
+    {
+        string line = Host.Show().FirstOrDefault(l => l.StartsWith("button ") && (l.EndsWith("/" + name) || l.EndsWith("/" + name + " (off)")));
+        return line == null ? null : line.EndsWith(" (off)") ? "off" : "on";
+    }
+
+    protected static T Find<T>() where T : Component
+    {
+        return Engine.Objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+    }
+
+    /// <summary>Starts a new game in slot 1 and opens the level menu.</summary>
+    protected static void NewGame()
+    {
+        Run("click Start");
+    }
+}
