@@ -129,18 +129,28 @@ public static class Host
         {
             lines.Add("sprite " + Path(sprite.gameObject) + " at " + sprite.transform.position);
         }
+        foreach (Image image in Active<Image>().Where(i => i.sprite != null))
+        {
+            lines.Add("sprite " + Path(image.gameObject) + " at " + image.transform.position);
+        }
         return lines;
+    }
+
+    private static bool Named(GameObject gameObject, string name)
+    {
+        string path = Path(gameObject);
+        return path == name || path.EndsWith("/" + name);
     }
 
     private static GameObject Find(string name)
     {
-        return Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && (o.name == name || Path(o).EndsWith("/" + name)));
+        return Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && Named(o, name));
     }
 
     /// <summary>Presses the active button whose path ends with the name; one that is off does nothing.</summary>
     public static void Click(string name)
     {
-        Button button = Active<Button>().FirstOrDefault(b => b.enabled && (b.name == name || Path(b.gameObject).EndsWith("/" + name)));
+        Button button = Active<Button>().FirstOrDefault(b => b.enabled && Named(b.gameObject, name));
         if (button == null)
         {
             Console.WriteLine("no button " + name);

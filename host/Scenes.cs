@@ -76,6 +76,10 @@ public static class Scenes
     {
         Ui<Music>("Music");
         MenuMain menu = Ui<MenuMain>("MenuMain");
+        menu.imageEng = Ui<Image>("LogoEnglish", menu);
+        menu.imageEng.sprite = Asset<Sprite>("LogoEnglish");
+        menu.imageRus = Ui<Image>("LogoRussian", menu);
+        menu.imageRus.sprite = Asset<Sprite>("LogoRussian");
         menu.panelSlot = Ui<PanelSlot>("PanelSlot", menu);
         Button(menu.panelSlot, "Close", menu.panelSlot.ButtonClose_Click);
         menu.panelSlot.slots = Many<ButtonSlot>(menu.panelSlot, "Slot", 3, (slot, i) =>

@@ -36,17 +36,41 @@ public abstract class GameTest
         }
     }
 
+    /// <summary>Runs the commands and returns what the program printed meanwhile.</summary>
+    protected static string Output(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Run(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>Builds the current scene anew, as after a change of scene.</summary>
+    protected static void Reopen()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Engine.SceneName);
+        Host.Frames(1);
+    }
+
     /// <summary>The content of the active text whose path ends with the name, or null.</summary>
     protected static string Text(string name)
     {
-        string line = Host.Show().FirstOrDefault(l => l.StartsWith("text ") && l.Substring(0, l.IndexOf(": ")).EndsWith("/" + name));
+        string line = Host.Show().FirstOrDefault(l => l.StartsWith("text ") && ("/" + l.Substring(5, l.IndexOf(": ") - 5)).EndsWith("/" + name));
         return line?.Substring(line.IndexOf(": ") + 2);
     }
 
     /// <summary>"on", "off" or null (not shown) for the button whose path ends with the name.</summary>
     protected static string Button(string name)
     {
-        string line = Host.Show().FirstOrDefault(l => l.StartsWith("button ") && (l.EndsWith("/" + name) || l.EndsWith("/" + name + " (off)")));
+        string line = Host.Show().FirstOrDefault(l => l.StartsWith("button ") && ("/" + l.Substring(7).Replace(" (off)", "")).EndsWith("/" + name));
         return line == null ? null : line.EndsWith(" (off)") ? "off" : "on";
     }
 
