@@ -271,6 +271,8 @@ public static class Scenes
         update.panelKnight = shop.panelKnight;
         update.updateType = type;
         update.update = Many<Image>(update, "Update", 7);
+        update.textMax = Ui<Text>("textMax", update);
+        update.textMax.text = Localisation.GetText("MAX");
         ButtonAddUpdate add = update.buttonAdd = Ui<ButtonAddUpdate>("Add", update);
         add.panelKnightUpdate = update;
         add.panelShop = shop;
