@@ -313,9 +313,9 @@ public static class Scenes
         SpikeLittle spikeLittle = World<SpikeLittle>("SpikeLittle");
         spikeLittle.sprites = Sprites("SpikeLittle", 10);
         level.spikeLittlePrefab = Prefab(Fill(spikeLittle));
-        level.spikePrefab1 = SpikePrefab("Spike1");
-        level.spikePrefab2 = SpikePrefab("Spike2");
-        level.spikePrefab3 = SpikePrefab("Spike3");
+        level.spikePrefab1 = SpikePrefab("Spike1", 1);
+        level.spikePrefab2 = SpikePrefab("Spike2", 2);
+        level.spikePrefab3 = SpikePrefab("Spike3", 3);
         level.kingPrefab = Prefab(Fill(World<King>("King")));
         level.rookPrefab = Prefab(Fill(World<Rook>("Rook")));
         level.bishopPrefab = Prefab(Fill(World<Bishop>("Bishop")));
@@ -405,9 +405,11 @@ public static class Scenes
         game.salut = Salut(game);
     }
 
-    private static Spike SpikePrefab(string name)
+    /// <summary>A big spike that takes count hearts.</summary>
+    private static Spike SpikePrefab(string name, int count)
     {
         Spike spike = World<Spike>(name);
+        spike.count = count;
         spike.sprites = Sprites(name, 3);
         return Prefab(Fill(spike));
     }

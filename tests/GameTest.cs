@@ -79,6 +79,42 @@ public abstract class GameTest
         return Engine.Objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 
+    /// <summary>Opens the normal levels up to the given one and starts it from the level menu, past its tutorial pages.</summary>
+    protected static Game Play(int level, int health = 1)
+    {
+        NewGame();
+        for (int i = 0; i <= level; i++)
+        {
+            GameData.Slot.openLevelState[GameData.levels[i].name] = new LevelState();
+        }
+        GameData.Slot.knightData[GameData.Slot.knightType].health = health;
+        Reopen();
+        Run("click PanelLevel/Level" + (level % 10 + 1));
+        if (Button("Skip") == "on")
+        {
+            Run("click Skip");
+        }
+        else if (Button("PanelTutorial(Clone)/Next") == "on")
+        {
+            Run("click PanelTutorial(Clone)/Next");
+        }
+        return Find<Game>();
+    }
+
+    protected static Ground Cell(int x, int y)
+    {
+        return Find<GameLevel>().field[y, x];
+    }
+
+    /// <summary>Taps the cells in turn, each given as x, y.</summary>
+    protected static void Tap(params int[] xy)
+    {
+        for (int i = 0; i < xy.Length; i += 2)
+        {
+            Run("tap Cell x:" + xy[i] + " y:" + xy[i + 1]);
+        }
+    }
+
     /// <summary>Starts a new game in slot 1 and opens the level menu.</summary>
     protected static void NewGame()
     {
