@@ -115,9 +115,17 @@ public abstract class GameTest
         }
     }
 
-    /// <summary>Starts a new game in slot 1 and opens the level menu.</summary>
+    /// <summary>Opens the level menu from the main menu with slot 1, new or saved.</summary>
     protected static void NewGame()
     {
+        if (Engine.SceneName != "MenuMain")
+        {
+            Host.Start();
+        }
         Run("click Start");
+        if (Engine.SceneName == "MenuMain")
+        {
+            Run("click Slot1");
+        }
     }
 }

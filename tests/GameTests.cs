@@ -35,6 +35,13 @@ public class GameTests : GameTest
         Assert.Equal(4, GameData.Slot.eventData[GameEventType.step]);
         Assert.Equal(2, GameData.Slot.eventData[GameEventType.heartBreak]);
         Assert.Equal(1, GameData.Slot.eventData[GameEventType.destroyGround]);
+
+        Tap(0, 1, 2, 2, 1, 0, 0, 2, 2, 1);
+        Run("wait 5");
+        Assert.Equal(1, GameData.Slot.openLevelState["nTutorialSpike"].starsCount);
+        Assert.Equal(0.1f, Find<PanelWin>().star2.color.r);
+        Assert.Equal("3/3", Text("textCoinCollect"));
+        Assert.Equal("1/3", Text("textHeartCount"));
     }
 
     [Fact]
@@ -81,5 +88,98 @@ public class GameTests : GameTest
         Assert.IsType<Bishop>(Cell(2, 1).figure);
         Assert.Equal("You died", Text("PanelLose/textMessage"));
         Assert.Equal(1, GameData.Slot.eventData[GameEventType.deadByFigure]);
+    }
+
+    [Fact]
+    public void WinningCountsTheResultAndOpensTheNextLevel()
+    {
+        Play(0);
+        Tap(2, 1);
+        Run("wait 5");
+        Assert.Equal("Level 1 completed!", Text("textMessage"));
+        Assert.Equal("1/1", Text("textCoinCollect"));
+        Assert.Equal("1/1", Text("textHeartCount"));
+        Assert.Equal("20", Text("textCoinReward"));
+        Assert.Equal("+21", Text("textCoinPlus"));
+        Assert.Equal("+127", Text("textScore"));
+        PanelWin win = Find<PanelWin>();
+        Assert.Equal(1f, win.star3.color.r);
+        Assert.True(win.salut[0].particle.emitted > 0);
+        GameData.LoadGame();
+        Assert.Equal(21, GameData.Slot.items[ItemType.coin]);
+        Assert.Equal(3, GameData.Slot.openLevelState["nTutorial0"].starsCount);
+        Assert.True(GameData.Slot.openLevelState["nTutorial0"].isPassed);
+        Assert.True(GameData.Slot.openLevelState.ContainsKey("nTutorial1"));
+        Assert.Equal(127, GameData.Slot.eventData[GameEventType.score]);
+        Run("click PanelWin(Clone)/Next");
+        Assert.Equal("Game", Engine.SceneName);
+        Assert.Equal("nTutorial1", GameData.Level.name);
+    }
+
+    [Fact]
+    public void NextOffersTheRewardedAdOutsideTutorials()
+    {
+        Play(12);
+        Tap(2, 1);
+        Run("wait 5");
+        Assert.Contains("ad rewardedVideo", Output("click PanelWin(Clone)/Next", "click PanelAdsReward/OK"));
+        Run("wait 2");
+        Assert.Equal(2 + 20 + 20, GameData.Slot.items[ItemType.coin]);
+        Assert.Equal("nLevel14", GameData.Level.name);
+    }
+
+    [Fact]
+    public void ReplayAndMenuShowAnAdAndGoWhereTheySay()
+    {
+        Play(12);
+        Tap(2, 1);
+        Run("wait 5");
+        GameData.dateTimeAdsWatch = System.DateTime.MinValue;
+        Assert.Matches("ad video|interstitial", Output("click PanelWin(Clone)/Replay"));
+        Assert.Equal(1, GameData.Slot.eventData[GameEventType.replay]);
+        Assert.Equal("nLevel13", GameData.Level.name);
+        Assert.Equal("0", Text("PanelGameCoin/textCoin"));
+        Tap(2, 1);
+        Run("wait 5");
+        GameData.dateTimeAdsWatch = System.DateTime.MinValue;
+        Assert.Matches("ad video|interstitial", Output("click PanelWin(Clone)/Menu"));
+        Assert.Equal("MenuLevel", Engine.SceneName);
+    }
+
+    [Fact]
+    public void AFullClearOfABonusLevelWinsItsHorseshoe()
+    {
+        NewGame();
+        GameData.Slot.openLevelState["bStar50"] = new LevelState();
+        GameData.Slot.eventData[GameEventType.bonusLevelInfoWatch] = 1;
+        Run("click BonusLevels", "click PanelLevel/Level1");
+        Tap(2, 1);
+        Run("wait 4");
+        Assert.Equal("Bonus level | completed!", Text("PanelWinBonus(Clone)/textMessage"));
+        Assert.Equal("2/2", Text("PanelWinBonus(Clone)/textCoinCollect"));
+        Assert.Equal(1f, Find<PanelWinBonus>().imageHorseShoe.color.r);
+        Assert.Equal(1, GameData.Slot.openLevelState["bStar50"].horseShoeCount);
+        Assert.Equal(1, GameData.Slot.items[ItemType.horseShoe]);
+        Run("click PanelWinBonus(Clone)/Menu");
+        Assert.Equal("MenuLevel", Engine.SceneName);
+    }
+
+    [Fact]
+    public void LosingShowsWhyWithReplayAndMenu()
+    {
+        Play(3);
+        Tap(1, 2, 2, 0, 1, 2, 2, 0);
+        Assert.Equal("You died", Text("PanelLose/textMessage"));
+        Assert.Equal("Game Over", Text("PanelLose/textGameOver"));
+        Run("click PanelLose/Replay");
+        Assert.Equal(1, GameData.Slot.eventData[GameEventType.replay]);
+        Assert.Null(Text("PanelLose/textMessage"));
+
+        Play(13);
+        Tap(1, 2, 0, 0, 1, 2, 0, 0);
+        Assert.Equal("No more moves", Text("PanelLose/textMessage"));
+        Assert.Equal(1, GameData.Slot.eventData[GameEventType.deadEnd]);
+        Run("click PanelLose/Menu");
+        Assert.Equal("MenuLevel", Engine.SceneName);
     }
 }
