@@ -74,11 +74,12 @@ public static class Host
                 Finger(new Touch { phase = TouchPhase.Ended, position = new Vector2(Screen.width / 2f + d[0], Screen.height / 2f + d[1]) });
                 break;
             case "pinch":
-                float half = Number(rest) / 2;
+                float distance = Number(rest);
+                float apart = 200 + Math.Max(0, -distance) + distance;
                 Input.touches = new[]
                 {
-                    new Touch { phase = TouchPhase.Moved, position = new Vector2(Screen.width / 2f - 100 - half, Screen.height / 2f), deltaPosition = new Vector2(-half, 0) },
-                    new Touch { phase = TouchPhase.Moved, position = new Vector2(Screen.width / 2f + 100 + half, Screen.height / 2f), deltaPosition = new Vector2(half, 0) }
+                    new Touch { phase = TouchPhase.Moved, position = new Vector2(Screen.width / 2f - apart / 2, Screen.height / 2f), deltaPosition = new Vector2(-distance / 2, 0) },
+                    new Touch { phase = TouchPhase.Moved, position = new Vector2(Screen.width / 2f + apart / 2, Screen.height / 2f), deltaPosition = new Vector2(distance / 2, 0) }
                 };
                 break;
             case "key":
