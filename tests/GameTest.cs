@@ -80,12 +80,12 @@ public abstract class GameTest
     }
 
     /// <summary>Opens the normal levels up to the given one and starts it from the level menu, past its tutorial pages.</summary>
-    protected static Game Play(int level, int health = 1)
+    protected static Game Play(int level, int health = 1, int stars = 0)
     {
         NewGame();
         for (int i = 0; i <= level; i++)
         {
-            GameData.Slot.openLevelState[GameData.levels[i].name] = new LevelState();
+            GameData.Slot.openLevelState[GameData.levels[i].name] = new LevelState { starsCount = stars };
         }
         GameData.Slot.knightData[GameData.Slot.knightType].health = health;
         Reopen();
