@@ -12,19 +12,16 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable = 0,
-        NonConsumable = 1,
-        Subscription = 2
+        NonConsumable = 1
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete = 0,
-        Pending = 1
+        Complete = 0
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable = 0,
         PaymentDeclined = 4
     }
 

@@ -11,7 +11,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     static GameTest()
     {
@@ -26,6 +26,12 @@ public abstract class GameTest
         GameData.IsBonusLevel = false;
         Engine.errors.Clear();
         Host.Start();
+    }
+
+    /// <summary>No message or coroutine of the game may have thrown.</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Engine.errors);
     }
 
     protected static void Run(params string[] commands)

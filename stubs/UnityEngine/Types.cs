@@ -205,11 +205,8 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began = 0,
         Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
+        Ended = 3
     }
 
     public struct Touch
@@ -288,8 +285,7 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         English = 10,
-        Russian = 30,
-        Unknown = 42
+        Russian = 30
     }
 
     public static class Application
