@@ -38,23 +38,23 @@ public static class Host
         }
     }
 
-    /// <summary>Runs one command line; false when the program should end.</summary>
-    public static bool Execute(string line)
+    /// <summary>Runs one command line.</summary>
+    public static void Execute(string line)
     {
         string[] words = line.Trim().Split(' ', 2);
         if (words[0].Length == 0 || words[0].StartsWith("#"))
         {
-            return true;
+            return;
         }
         string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
         switch (words[0])
         {
             case "quit":
                 Application.quitRequested = true;
-                return false;
+                return;
             case "wait":
                 Frames(Number(rest));
-                return !Application.quitRequested;
+                return;
             case "show":
                 foreach (string shown in Show())
                 {
@@ -87,10 +87,9 @@ public static class Host
                 break;
             default:
                 Console.WriteLine("unknown command " + words[0]);
-                return true;
+                return;
         }
         Frames(2);
-        return !Application.quitRequested;
     }
 
     private static float Number(string text)
