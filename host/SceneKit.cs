@@ -55,7 +55,7 @@ public static class SceneKit
         return button;
     }
 
-    /// <summary>Wires a button to its handler, on the button's own object when it has none.</summary>
+    /// <summary>Wires a button to its handler.</summary>
     public static Button Wire(Button button, Action handler)
     {
         button.onClick = handler;
@@ -112,7 +112,7 @@ public static class SceneKit
         }
     }
 
-    /// <summary>Gives every unset engine-typed field a fresh child named after the field (a button's without its "button").</summary>
+    /// <summary>Gives every unset engine-typed field a fresh child named after the field (a button field without its "button"; one named button sits on the component's own object).</summary>
     public static T Fill<T>(T component) where T : Component
     {
         foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
