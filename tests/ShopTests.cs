@@ -132,7 +132,6 @@ public class ShopTests : GameTest
     public void FreeCoinsFromAnAdAndFromSharing()
     {
         OpenShop(0);
-        UnityEngine.Random.InitState(3);
         Run("click FreeCoins");
         Assert.Equal("on", Button("Facebook/Get"));
         Run("click PanelAdsWatch/Get");

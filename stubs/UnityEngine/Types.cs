@@ -157,12 +157,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random(0);
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
+        private static readonly System.Random random = new System.Random(0);
 
         /// <summary>The integer form leaves out its maximum.</summary>
         public static int Range(int min, int max)
