@@ -196,9 +196,8 @@ public static class GameData {
 		{
 			try{
 						BinaryFormatter bf = new BinaryFormatter ();
-				FileStream file = File.Open (saveFileName, FileMode.Open);
-				save = (Save) bf.Deserialize (file);
-				file.Close ();
+				using (FileStream file = File.Open (saveFileName, FileMode.Open))
+					save = (Save) bf.Deserialize (file);
 				}
 			catch{
 				if(save == null)

@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class RulesTests : GameTest
@@ -45,6 +46,11 @@ public class RulesTests : GameTest
         Assert.NotNull(GameData.save);
         Assert.Null(GameData.save.slot[0]);
         Assert.True(GameData.save.AdsOn);
+        NewGame();
+        Assert.Equal("MenuLevel", Engine.SceneName);
+        GameData.save = null;
+        GameData.LoadGame();
+        Assert.NotNull(GameData.save.slot[0]);
     }
 
     [Fact]
