@@ -415,26 +415,25 @@ namespace UnityEngine
     /// <summary>A real ICMP echo, sent to GAME_PING_HOST (default 127.0.0.1) whatever address the caller names.</summary>
     public class Ping
     {
+        private readonly System.Threading.Tasks.Task<System.Net.NetworkInformation.PingReply> reply;
+
+        /// <summary>Sends the echo in the background; its own time-out is longer than the game's 2 s, so the game's decides.</summary>
         public Ping(string address)
         {
             string host = Environment.GetEnvironmentVariable("GAME_PING_HOST") ?? "127.0.0.1";
-            try
-            {
-                System.Net.NetworkInformation.PingReply reply = new System.Net.NetworkInformation.Ping().Send(host, 1000);
-                time = reply.Status == System.Net.NetworkInformation.IPStatus.Success ? (int)reply.RoundtripTime : -1;
-            }
-            catch (Exception)
-            {
-                time = -1;
-            }
+            reply = new System.Net.NetworkInformation.Ping().SendPingAsync(host, 5000);
         }
 
+        /// <summary>Waits for the echo at most one frame's time (1/60 s), as the host's frames run faster than real time.</summary>
         public bool isDone
         {
-            get { return true; }
+            get { return ((IAsyncResult)reply).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(1 / 60f)); }
         }
 
-        public int time { get; private set; }
+        public int time
+        {
+            get { return reply.IsCompletedSuccessfully && reply.Result.Status == System.Net.NetworkInformation.IPStatus.Success ? (int)reply.Result.RoundtripTime : -1; }
+        }
     }
 
     public static class Debug
