@@ -113,7 +113,7 @@ public static class Host
         return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null);
     }
 
-    /// <summary>What the screen holds: the active texts, buttons and sprites.</summary>
+    /// <summary>What the screen holds: the active texts, buttons, sprites and images, and the main camera.</summary>
     public static List<string> Show()
     {
         List<string> lines = new List<string>();
@@ -127,13 +127,29 @@ public static class Host
         }
         foreach (SpriteRenderer sprite in Active<SpriteRenderer>())
         {
-            lines.Add("sprite " + Path(sprite.gameObject) + " at " + sprite.transform.position);
+            lines.Add(Drawn(sprite, sprite.sprite, sprite.color));
         }
-        foreach (Image image in Active<Image>().Where(i => i.sprite != null))
+        foreach (Image image in Active<Image>())
         {
-            lines.Add("sprite " + Path(image.gameObject) + " at " + image.transform.position);
+            lines.Add(Drawn(image, image.sprite, image.color));
+        }
+        Camera camera = Camera.main;
+        if (camera != null)
+        {
+            lines.Add("camera at " + camera.transform.position + " size " + camera.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture));
         }
         return lines;
+    }
+
+    /// <summary>A sprite or image: the name of its sprite, its colour when not plain white, and where it stands.</summary>
+    private static string Drawn(Component drawn, Sprite sprite, Color color)
+    {
+        string line = "sprite " + Path(drawn.gameObject) + ": " + (sprite == null ? "none" : sprite.name);
+        if (color.r != 1 || color.g != 1 || color.b != 1 || color.a != 1)
+        {
+            line += string.Format(CultureInfo.InvariantCulture, " colour ({0:0.00}, {1:0.00}, {2:0.00}, {3:0.00})", color.r, color.g, color.b, color.a);
+        }
+        return line + " at " + drawn.transform.position;
     }
 
     private static bool Named(GameObject gameObject, string name)

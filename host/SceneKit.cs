@@ -1,7 +1,8 @@
 /*
  * Helpers that build a scene's objects the way the engine's inspector would: a UI or world object
- * with its component, a button wired to its handler, a prefab, and Fill, which gives every unset UI
- * and engine field of a component a fresh child object (or blank asset) named after the field.
+ * with its component (an image with a blank sprite named after it), a button wired to its handler, a
+ * prefab, and Fill, which gives every unset UI and engine field of a component a fresh child object
+ * (or blank asset) named after the field.
  */
 using System;
 using System.Reflection;
@@ -15,8 +16,14 @@ public static class SceneKit
 
     public static T Ui<T>(string name, Component parent = null) where T : Component
     {
+        return (T)Ui(typeof(T), name, parent);
+    }
+
+    /// <summary>A UI object with its component; an image shows a blank sprite named after it, as the inspector gives it one.</summary>
+    private static Component Ui(Type type, string name, Component parent)
+    {
         GameObject gameObject = new GameObject(name);
-        gameObject.AddComponent<RectTransform>();
+        RectTransform rect = gameObject.AddComponent<RectTransform>();
         if (parent == null)
         {
             gameObject.transform.position = ScreenCentre;
@@ -26,7 +33,21 @@ public static class SceneKit
             gameObject.transform.SetParent(parent.transform);
             gameObject.transform.localPosition = Vector3.zero;
         }
-        return typeof(T) == typeof(RectTransform) ? gameObject.GetComponent<T>() : gameObject.AddComponent<T>();
+        Component component = type == typeof(RectTransform) ? rect : gameObject.AddComponent(type);
+        if (component is Image image)
+        {
+            image.sprite = Asset<Sprite>(name);
+        }
+        return component;
+    }
+
+    /// <summary>Puts the texts and images inside the panel or button that the real scene holds them in, so that they hide with it.</summary>
+    public static void Inside(Component container, params Component[] children)
+    {
+        foreach (Component child in children)
+        {
+            child.transform.SetParent(container.transform);
+        }
     }
 
     /// <summary>A world object: a sprite with the component on it.</summary>
@@ -139,8 +160,7 @@ public static class SceneKit
             else if (typeof(Graphic).IsAssignableFrom(type) || typeof(Selectable).IsAssignableFrom(type) || type == typeof(RectTransform))
             {
                 string name = type == typeof(Button) && field.Name.StartsWith("button") && field.Name.Length > 6 ? field.Name.Substring(6) : field.Name;
-                RectTransform rect = Ui<RectTransform>(name, component);
-                value = type == typeof(RectTransform) ? rect : rect.gameObject.AddComponent(type);
+                value = Ui(type, name, component);
             }
             else if (typeof(Component).IsAssignableFrom(type))
             {

@@ -77,9 +77,7 @@ public static class Scenes
         Ui<Music>("Music");
         MenuMain menu = Ui<MenuMain>("MenuMain");
         menu.imageEng = Ui<Image>("LogoEnglish", menu);
-        menu.imageEng.sprite = Asset<Sprite>("LogoEnglish");
         menu.imageRus = Ui<Image>("LogoRussian", menu);
-        menu.imageRus.sprite = Asset<Sprite>("LogoRussian");
         menu.panelSlot = Ui<PanelSlot>("PanelSlot", menu);
         Button(menu.panelSlot, "Close", menu.panelSlot.ButtonClose_Click);
         menu.panelSlot.slots = Many<ButtonSlot>(menu.panelSlot, "Slot", 3, (slot, i) =>
@@ -146,6 +144,7 @@ public static class Scenes
         Wire(achivments.buttonLevelLeft, achivments.ButtonAchLeft_Click);
         Wire(achivments.buttonLevelRight, achivments.ButtonAchRight_Click);
         Wire(achivments.buttonGetReward, achivments.ButtonGetReward_Click);
+        Inside(achivments.buttonGetReward, achivments.textGetReward);
         Button(achivments, "Help", achivments.ButtonHelp_Click);
 
         PanelAchivmentUnlocked unlocked = menu.panelAchivmentUnlocked = Ui<PanelAchivmentUnlocked>("PanelAchivmentUnlocked", menu);
@@ -169,6 +168,8 @@ public static class Scenes
         Fill(helpBook);
         Wire(helpBook.buttonNext, helpBook.ButtonNext_Click);
         Wire(helpBook.buttonPrevious, helpBook.ButtonPrevious_Click);
+        Inside(helpBook.buttonNext, helpBook.textNext);
+        Inside(helpBook.buttonPrevious, helpBook.textPrevious);
         Button(helpBook, "Close", helpBook.ButtonClose_Click);
 
         PanelMark mark = menu.panelMark = Ui<PanelMark>("PanelMark", menu);
@@ -215,6 +216,7 @@ public static class Scenes
         knight.panelKnightHeart = KnightUpdate(shop, "PanelKnightHeart", UpdateType.heart);
         knight.panelKnightSaveCoin = KnightUpdate(shop, "PanelKnightSaveCoin", UpdateType.coin);
         Fill(knight);
+        Inside(knight.panelUnlockPrice, knight.textUnlockPriceCoin, knight.textUnlockPriceHorseShoe);
         Wire(knight.buttonLeft, knight.ButtonLeft_Click);
         Wire(knight.buttonRight, knight.ButtonRight_Click);
 
@@ -235,6 +237,7 @@ public static class Scenes
             share.type = type;
             share.panelFreeCoin = freeCoins;
             Wire(Fill(share).buttonGet, share.ButtonGet_Click);
+            Inside(share.buttonGet, share.imageButton, share.textButton);
         }
         freeCoins.panelFreeCoinReward = Ui<PanelFreeCoinReward>("PanelFreeCoinReward", freeCoins);
         Button(freeCoins, "Close", freeCoins.ButtonClose_Click);
@@ -260,6 +263,7 @@ public static class Scenes
 
         Fill(shop);
         Wire(shop.buttonRemoveAds, shop.ButtonRemoveAds_Click);
+        Inside(shop.buttonRemoveAds, shop.textButtonRemoveAds);
         Button(shop, "GetMoreCoins", shop.ButtonGetMoreCoins_Click);
         Button(shop, "FreeCoins", shop.ButtonFreeCoins_Click);
         Button(shop, "Help", shop.ButtonHelp_Click);
@@ -360,6 +364,7 @@ public static class Scenes
         Fill(adsReward);
         Wire(adsReward.buttonOK, adsReward.ButtonOK_Click);
         Wire(adsReward.buttonCancel, adsReward.ButtonCancel_Click);
+        Inside(adsReward.panelReward.transform, adsReward.textReward);
 
         PanelWin win = Fill(Ui<PanelWin>("PanelWin"));
         Wire(win.buttonNext, win.ButtonNext_Click);
@@ -376,6 +381,9 @@ public static class Scenes
         Wire(tutorial.buttonNext, tutorial.ButtonNext_Click);
         Wire(tutorial.buttonPrevious, tutorial.ButtonPrevious_Click);
         Wire(tutorial.buttonSkip, tutorial.ButtonSkip_Click);
+        Inside(tutorial.buttonNext, tutorial.textNext);
+        Inside(tutorial.buttonPrevious, tutorial.textPrevious);
+        Inside(tutorial.buttonSkip, tutorial.textSkip);
         game.panelTutorialPrefab = Prefab(tutorial);
         game.panelLoadingPrefab = Prefab(Loading(null));
 

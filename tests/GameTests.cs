@@ -31,7 +31,7 @@ public class GameTests : GameTest
         Assert.Equal(1, game.level.knight.health);
         Assert.Equal(GroundState.broken, ((BreakableGround)Cell(1, 2)).State);
         Assert.True(Cell(1, 2).IsBarrier());
-        Assert.Equal(0.3f, game.panelHeart.transform.Last().GetComponent<UnityEngine.UI.Image>().color.r);
+        Assert.Contains("sprite Game/PanelGameHeart/Heart(Clone): Heart colour (0.30, 0.30, 0.30, 1.00) at (750.00, 970.00)", Host.Show());
         Assert.Equal(4, GameData.Slot.eventData[GameEventType.step]);
         Assert.Equal(2, GameData.Slot.eventData[GameEventType.heartBreak]);
         Assert.Equal(1, GameData.Slot.eventData[GameEventType.destroyGround]);

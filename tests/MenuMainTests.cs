@@ -23,7 +23,7 @@ public class MenuMainTests : GameTest
     public void MenuSpeaksTheSystemLanguage()
     {
         Assert.Equal("Start", Text("MenuMain/startText"));
-        Assert.Contains("sprite MenuMain/LogoEnglish at (540.00, 960.00)", Host.Show());
+        Assert.Contains("sprite MenuMain/LogoEnglish: LogoEnglish at (540.00, 960.00)", Host.Show());
 
         ProcessStartInfo start = new ProcessStartInfo("dotnet", typeof(Host).Assembly.Location)
         {

@@ -33,6 +33,7 @@ public class ShopTests : GameTest
         Assert.Equal(2, GameData.Slot.knightData[KnightType.zebra].coinSave);
         Assert.Equal(1250, GameData.Slot.eventData[GameEventType.moneySpent]);
         Assert.Equal("Zebra", Text("PanelKnightInfo/textHeader"));
+        Assert.Null(Text("textUnlockPriceCoin"));
         Assert.False(GameData.Slot.unlockedAchivments.ContainsKey("Unlocker"));
 
         Run("click PanelKnightInfo/GotIt", "click PanelKnight/Select");
