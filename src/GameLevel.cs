@@ -144,9 +144,9 @@ public class GameLevel : MonoBehaviour {
 		float startY = textureWidthInUnit/8f * (field.GetLength(1) + field.GetLength(0) - 1);
 		float startX = (field.GetLength(0) - field.GetLength(1)) * (textureWidthInUnit/4f);
 		float posX = startX, posY = startY;
-		int c2 = 1;
+		int rowFirstGround = 1;
 		for (int y = 0; y < field.GetLength(0); y++) {
-			int nextGround = c2;
+			int nextGround = rowFirstGround;
 			for (int x = 0; x < field.GetLength(1); x++) {
 				Ground ground = null;
 				bool black = nextGround == 1;
@@ -154,23 +154,17 @@ public class GameLevel : MonoBehaviour {
 				//Поле
 				if (level [y, x] != "_")
 				{
-					string q;
-					string w;
-					string e;
-					string r;
-					string t;
-
-					q = level [y, x] [0].ToString ();
-					w = level [y, x] [1].ToString ();
-					e = level [y, x] [2].ToString ();
-					r = level [y, x] [3].ToString ();
-					t = level [y, x] [4].ToString ();
+					string groundSymbol = level [y, x] [0].ToString ();
+					string spikeSymbol = level [y, x] [1].ToString ();
+					string spikeLittleSymbol = level [y, x] [2].ToString ();
+					string coinSymbol = level [y, x] [3].ToString ();
+					string figureSymbol = level [y, x] [4].ToString ();
 
 					//Create object cell
 					GameObject cell = new GameObject ("Cell x:" + x.ToString () + " y:" + y.ToString());
 					cell.transform.position = new Vector3 (posX, posY);
 					
-					switch (q) {
+					switch (groundSymbol) {
 					case "G":
 					
 
@@ -210,12 +204,12 @@ public class GameLevel : MonoBehaviour {
 					
 
 					PosibleMove posibleMove = Instantiate(posibleMovePrefab) as PosibleMove;
-					posibleMove.offset = q == "S" ? new Vector3(0, 0.26f) : new Vector3(0, 0.30f);
+					posibleMove.offset = groundSymbol == "S" ? new Vector3(0, 0.26f) : new Vector3(0, 0.30f);
 					ground.AddGroundObject(posibleMove);
 
-					if(w != "_")
+					if(spikeSymbol != "_")
 					{
-						int c = int.Parse(w);
+						int c = int.Parse(spikeSymbol);
 						Spike spike;
 						switch(c) {
 						case 2:
@@ -232,17 +226,17 @@ public class GameLevel : MonoBehaviour {
 						ground.AddGroundObject(spike);
 					}
 						
-					if(e != "_")
+					if(spikeLittleSymbol != "_")
 					{
 						SpikeLittle spikeLittle = Instantiate(spikeLittlePrefab) as SpikeLittle;
-						spikeLittle.count = int.Parse(e) + 1;
+						spikeLittle.count = int.Parse(spikeLittleSymbol) + 1;
 
 						spikeLittle.offset = new Vector3(0.07f, 0.4f);
 						ground.AddGroundObject(spikeLittle);
 					}
 
-					if (r != "_") {
-						int c = int.Parse (r);
+					if (coinSymbol != "_") {
+						int c = int.Parse (coinSymbol);
 						Coin coin;
 						coin = Instantiate(coinPrefab) as Coin;
 						coin.Count = c;
@@ -252,8 +246,8 @@ public class GameLevel : MonoBehaviour {
 					}
 
 					Figure figure = null;
-					if (t != "_") {
-						switch (t) {
+					if (figureSymbol != "_") {
+						switch (figureSymbol) {
 						case "P":
 							figure = knight;
 							knight.offset = new Vector3 (0, 0.07f);
@@ -290,7 +284,7 @@ public class GameLevel : MonoBehaviour {
 			posX = startX - (y+1) * textureWidthInUnit / 2;
 			posY = startY - (y+1) * 0.65f;
 
-			c2 = -c2;
+			rowFirstGround = -rowFirstGround;
 		}
 	}
 }
