@@ -87,7 +87,7 @@ public class Game : MonoBehaviour
     {
         if (GameData.IsBonusLevel)
         {
-            panelWinBonus = Instantiate(panelWinBonusPrefab) as PanelWinBonus;
+            panelWinBonus = Instantiate(panelWinBonusPrefab);
             panelWinBonus.gameSound = gameSound;
             panelWinBonus.ads = ads;
             panelWinBonus.adsAdMob = adsAdMob;
@@ -99,7 +99,7 @@ public class Game : MonoBehaviour
         }
         else
         {
-            panelWin = Instantiate(panelWinPrefab) as PanelWin;
+            panelWin = Instantiate(panelWinPrefab);
             panelWin.panelAdsReward = panelAdsReward;
             panelWin.gameSound = gameSound;
             panelWin.ads = ads;
@@ -127,7 +127,7 @@ public class Game : MonoBehaviour
             GameData.Level.name == "nTutorial5B" ||
             GameData.Level.name == "nTutorial4")
         {
-            panelTutorial = Instantiate(panelTutorialPrefab) as PanelTutorial;
+            panelTutorial = Instantiate(panelTutorialPrefab);
             panelTutorial.gameSound = gameSound;
             panelTutorial.transform.SetParent(panelLose.transform.parent);
             panelTutorial.transform.position = panelLose.transform.position;
@@ -142,8 +142,7 @@ public class Game : MonoBehaviour
 
     void PanelLoadingCreate()
     {
-        PanelLoading panelLoading;
-        panelLoading = Instantiate(panelLoadingPrefab) as PanelLoading;
+        PanelLoading panelLoading = Instantiate(panelLoadingPrefab);
         panelLoading.transform.SetParent(panelLose.transform.parent);
         panelLoading.transform.position = panelLose.transform.position;
         panelLoading.transform.localScale = new Vector3(1, 1, 1);

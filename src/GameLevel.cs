@@ -168,28 +168,28 @@ public class GameLevel : MonoBehaviour {
 					case "G":
 					
 
-							ground = Instantiate (GrassGroundPrefab) as BreakableGround;
+							ground = Instantiate (GrassGroundPrefab);
 							ground.IsBlack = black;
 							((BreakableGround)ground).State = GroundState.normal;
 						
 						break;
 					case "P":
 					
-							ground = Instantiate (GrassGroundPrefab) as BreakableGround;
+							ground = Instantiate (GrassGroundPrefab);
 							ground.IsBlack = black;
 							((BreakableGround)ground).State = GroundState.passed;
 					
 						break;
 					case "B":
 					
-							ground = Instantiate (GrassGroundPrefab) as BreakableGround;
+							ground = Instantiate (GrassGroundPrefab);
 							ground.IsBlack = black;
 							((BreakableGround)ground).State = GroundState.broken;
 					
 						break;
 					case "S":
 						
-							ground = Instantiate (stoneGroundPrefab) as StoneGround;
+							ground = Instantiate (stoneGroundPrefab);
 							ground.IsBlack = false;
 						break;
 
@@ -203,7 +203,7 @@ public class GameLevel : MonoBehaviour {
 					ground.SetParent(cell.transform);
 					
 
-					PosibleMove posibleMove = Instantiate(posibleMovePrefab) as PosibleMove;
+					PosibleMove posibleMove = Instantiate(posibleMovePrefab);
 					posibleMove.offset = groundSymbol == "S" ? new Vector3(0, 0.26f) : new Vector3(0, 0.30f);
 					ground.AddGroundObject(posibleMove);
 
@@ -213,13 +213,13 @@ public class GameLevel : MonoBehaviour {
 						Spike spike;
 						switch(c) {
 						case 2:
-							spike = Instantiate(spikePrefab2) as Spike;
+							spike = Instantiate(spikePrefab2);
 							break;
 						case 3:
-							spike = Instantiate(spikePrefab3) as Spike;
+							spike = Instantiate(spikePrefab3);
 							break;
 						default:
-							spike = Instantiate(spikePrefab1) as Spike;
+							spike = Instantiate(spikePrefab1);
 							break;
 						}
 						spike.offset = new Vector3 (0.07f, 0.45f);
@@ -228,7 +228,7 @@ public class GameLevel : MonoBehaviour {
 						
 					if(spikeLittleSymbol != "_")
 					{
-						SpikeLittle spikeLittle = Instantiate(spikeLittlePrefab) as SpikeLittle;
+						SpikeLittle spikeLittle = Instantiate(spikeLittlePrefab);
 						spikeLittle.count = int.Parse(spikeLittleSymbol) + 1;
 
 						spikeLittle.offset = new Vector3(0.07f, 0.4f);
@@ -237,8 +237,7 @@ public class GameLevel : MonoBehaviour {
 
 					if (coinSymbol != "_") {
 						int c = int.Parse (coinSymbol);
-						Coin coin;
-						coin = Instantiate(coinPrefab) as Coin;
+						Coin coin = Instantiate(coinPrefab);
 						coin.Count = c;
 						coin.offset = new Vector3 (0, textureWidthInUnit/8);
 						ground.AddGroundObject (coin);
@@ -254,15 +253,15 @@ public class GameLevel : MonoBehaviour {
 							knight.Init();
 							break;
 						case "K": 
-							figure = Instantiate(kingPrefab) as King;
+							figure = Instantiate(kingPrefab);
 							figure.offset = new Vector3 (0, 0);
 							break;
 						case "R":
-							figure = Instantiate(rookPrefab) as Rook;
+							figure = Instantiate(rookPrefab);
 							figure.offset = new Vector3 (0, 0.05f);
 							break;
 						case "B":
-							figure = Instantiate(bishopPrefab) as Bishop;
+							figure = Instantiate(bishopPrefab);
 							figure.offset = new Vector3 (0, 0.05f);
 							break;
 						}
