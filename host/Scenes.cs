@@ -437,7 +437,7 @@ public static class Scenes
         TicTacToeSounds sounds = Ui<TicTacToeSounds>("TicTacToeSounds");
         PanelTicTacToe panel = Ui<PanelTicTacToe>("PanelTicTacToe");
         panel.sound = sounds;
-        panel.adsAppodeal = Ui<AdsAdMob>("AdsAdMob");
+        panel.adsAdMob = Ui<AdsAdMob>("AdsAdMob");
         panel.cells = Many<ButtonCell>(panel, "Cell", 9, (cell, i) =>
         {
             cell.panelTicTacToe = panel;

@@ -55,7 +55,7 @@ public class PanelEndGame : PanelMoveable
         {
             if (Random.Range(0, 2) == 1)
             {
-                panelTicTacToe.adsAppodeal.ShowInterstitialAd();
+                panelTicTacToe.adsAdMob.ShowInterstitialAd();
             }
         }
         SceneManager.LoadScene("TicTacToe");

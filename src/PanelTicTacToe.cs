@@ -18,7 +18,7 @@ public class PanelTicTacToe : MonoBehaviour
 	public Text textScore2;
 	public PanelEndGame panelEndGame;
 	public PanelLoading panelLoading;
-	public AdsAdMob adsAppodeal;
+	public AdsAdMob adsAdMob;
 	public TicTacToeSounds sound;
 	
 	// count of rounds won by the knight
@@ -467,7 +467,7 @@ public class PanelTicTacToe : MonoBehaviour
 		// show ads if lose
 		if (this.scoreEnemy != 0)
 		{
-			this.adsAppodeal.ShowInterstitialAd();
+			this.adsAdMob.ShowInterstitialAd();
 		}
 		this.panelLoading.gameObject.SetActive(true);
 		SceneManager.LoadScene("MenuLevel");
