@@ -119,15 +119,15 @@ public class ButtonSlot : MonoBehaviour
         GameData.slotSelected = slot;
 
 
-        TimeSpan writeOffset = DateTime.Now - GameData.Slot.gameLaunchDateTime;
+        TimeSpan timeSinceLaunch = DateTime.Now - GameData.Slot.gameLaunchDateTime;
 
-        if (writeOffset.TotalHours > 25)
+        if (timeSinceLaunch.TotalHours > 25)
         {
             GameData.Slot.eventData[GameEventType.gameLaunch] = 0;
         }
         else
         {
-            GameData.Slot.EventOccur(GameEventType.gameLaunch, Mathf.FloorToInt((float)writeOffset.TotalMinutes));
+            GameData.Slot.EventOccur(GameEventType.gameLaunch, Mathf.FloorToInt((float)timeSinceLaunch.TotalMinutes));
         }
 
         GameData.Slot.gameLaunchDateTime = DateTime.Now;

@@ -207,16 +207,16 @@ public class Knight : Figure
         {
             if (clickGround.spike != null && clickGround.spike.IsActive)
             {
-                int dHull = health < clickGround.spike.count ? health : clickGround.spike.count;
-                health -= dHull;
+                int dHealth = health < clickGround.spike.count ? health : clickGround.spike.count;
+                health -= dHealth;
 
-                particleHeartBreak.Emit(dHull);
+                particleHeartBreak.Emit(dHealth);
 
                 level.game.panelHeart.UpdateHearts(health);
 
                 if (GameData.Level.name != "nTutorialBonus" && GameData.Level.name != "nTutorial5B")
                 {
-                    GameData.Slot.EventOccur(GameEventType.heartBreak, dHull);
+                    GameData.Slot.EventOccur(GameEventType.heartBreak, dHealth);
                 }
             }
 
