@@ -8,7 +8,6 @@ public class ButtonGooglePlay : MonoBehaviour
     public Sprite spriteOK;
     public Sprite spriteNotOK;
     public Image imageButton;
-    private static System.Action<bool> mg;
     // Use this for initialization
     private void Start()
     {
