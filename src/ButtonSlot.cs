@@ -135,20 +135,14 @@ public class ButtonSlot : MonoBehaviour
 
         if (!GameData.Slot.openLevelState.ContainsKey("nTutorial0"))
         {
-            LevelState levelState = new LevelState();
-            GameData.Slot.openLevelState.Add("nTutorial0", levelState);
+            GameData.Slot.openLevelState.Add("nTutorial0", new LevelState());
         }
 
         if (GameData.Slot.openLevelState.ContainsKey("nTutorialBonus") && !GameData.Slot.openLevelState.ContainsKey("nTutorial5Q"))
         {
-            LevelState levelState = new LevelState();
-            GameData.Slot.openLevelState.Add("nTutorial5Q", levelState);
-
-            levelState = new LevelState();
-            GameData.Slot.openLevelState.Add("nTutorial5W", levelState);
-
-            levelState = new LevelState();
-            GameData.Slot.openLevelState.Add("nTutorial5B", levelState);
+            GameData.Slot.openLevelState.Add("nTutorial5Q", new LevelState());
+            GameData.Slot.openLevelState.Add("nTutorial5W", new LevelState());
+            GameData.Slot.openLevelState.Add("nTutorial5B", new LevelState());
         }
 
         if (!GameData.Slot.eventData.ContainsKey(GameEventType.score))

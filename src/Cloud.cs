@@ -52,9 +52,7 @@ public class Cloud : MonoBehaviour
 
     public bool isCrossBorder()
     {
-        bool isCross = isForward ? transform.position.x >= maxX : transform.position.x <= minX;
-
-        return isCross;
+        return isForward ? transform.position.x >= maxX : transform.position.x <= minX;
     }
 
     void ChangeShape()

@@ -77,10 +77,9 @@ public class Game : MonoBehaviour
             Music.Instance.audioSource.clip = audioLevelMusic;
         }
 
-        string eventName = "LevelStart";           
         Dictionary<string, object> eventParam = new Dictionary<string, object>();
         eventParam.Add("name", GameData.Level.name);
-        UnityEngine.Analytics.Analytics.CustomEvent(eventName, eventParam);
+        UnityEngine.Analytics.Analytics.CustomEvent("LevelStart", eventParam);
     }
 
     private void WinPanelsCreate()
@@ -596,8 +595,7 @@ public class Game : MonoBehaviour
 
             if (GameData.levelSelected + 1 < GameData.levels.Length && !GameData.Slot.openLevelState.ContainsKey(GameData.levels[(GameData.levelSelected + 1)].name))
             {
-                LevelState ls = new LevelState();
-                GameData.Slot.openLevelState.Add(GameData.levels[(GameData.levelSelected + 1)].name, ls);
+                GameData.Slot.openLevelState.Add(GameData.levels[(GameData.levelSelected + 1)].name, new LevelState());
             }
 
             if (points <= 0)

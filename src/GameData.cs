@@ -218,12 +218,10 @@ public static class GameData {
 
 	public static string[,] GetField(string level)
 	{
-		string[,] field;
 		BinaryFormatter bf = new BinaryFormatter ();
 		byte[] bytes = Resources.Load<TextAsset>(level).bytes;
 		Stream stream = new MemoryStream(bytes);
-		field = (string[,]) bf.Deserialize (stream);
-		return field;
+		return (string[,]) bf.Deserialize (stream);
 	}
 
 	public static Achivment GetAchivment(string achivmentName)

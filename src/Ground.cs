@@ -106,9 +106,7 @@ public abstract class Ground : MonoBehaviour
 
     public virtual bool IsBarrier()
     {
-        bool result = false;
-
-        return result;
+        return false;
     }
 
     public void SetParent(Transform parent)

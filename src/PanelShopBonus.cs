@@ -17,9 +17,8 @@ public class PanelShopBonus : MonoBehaviour
 	
 	public void UpdateBonus()
 	{		
-		int coins = GameData.Slot.items[type];
 		// Update text
-		textBonus.text = coins.ToString();
+		textBonus.text = GameData.Slot.items[type].ToString();
 		
 		// Update text value price
 		textCoin.text = GameData.itemPrice[this.type].ToString();

@@ -333,9 +333,7 @@ public class PanelTicTacToe : MonoBehaviour
 		if (X == -1)
 		this.CheckDiag(1, field, out Y, out X); //are the cases close to the row winning enemy step
 			
-		int index = X == -1 ? -1 : Y * field.GetLength(1) + X;
-					
-		return index;
+		return X == -1 ? -1 : Y * field.GetLength(1) + X;
 	}
 
 	// find the empty cell completing a row of two, or -1

@@ -38,8 +38,7 @@ public class Slot {
 			if (i == 1) {
 				break;			
 			} else {
-				LevelState ls = new LevelState();
-				openLevelState.Add(GameData.levels[i].name, ls);
+				openLevelState.Add(GameData.levels[i].name, new LevelState());
 			}
 		}
 		
@@ -47,8 +46,7 @@ public class Slot {
 			if (i == 0) {
 				break;			
 			} else {
-				LevelState ls = new LevelState();
-				openLevelState.Add(GameData.levelsBonus[i].name, ls);
+				openLevelState.Add(GameData.levelsBonus[i].name, new LevelState());
 			}
 		}
 
