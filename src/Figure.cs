@@ -13,10 +13,6 @@ public abstract class Figure : GroundObject
     private bool isPauseBeforeMove;
 
 
-    protected Figure()
-    {
-    }
-
     public abstract List<MyPoint> GetPosibleMove();
 
     public virtual void Motion(Ground targetGround)

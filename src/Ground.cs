@@ -17,10 +17,6 @@ public abstract class Ground : MonoBehaviour
     protected GroundType type;
     private bool isBlack;
 
-    protected Ground()
-    {
-    }
-
     public GroundType Type
     {
         get

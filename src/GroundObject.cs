@@ -5,11 +5,6 @@ public abstract class GroundObject : MonoBehaviour
     public SpriteRenderer spriteRenderer;
     public Vector3 offset;
 
-    protected GroundObject()
-    {
-        
-    }
-
     public void SetParent(Transform parent)
     {
         transform.parent = parent;

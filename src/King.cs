@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 public class King : Figure
 {
-    public King()
-    {
-    }
-
     public override List<MyPoint> GetPosibleMove()
     {
         List<MyPoint> result = new List<MyPoint>();

@@ -5,10 +5,6 @@ public class PosibleMove : GroundObject
     private Color color;
     private float speed = 1.5f;
 
-    public PosibleMove()
-    {
-    }
-
     public override void Awake()
     {
         base.Awake();

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 public class Rook : Figure
 {
-    public Rook()
-    {
-    }
-
     public override List<MyPoint> GetPosibleMove()
     {
         List<MyPoint> result = new List<MyPoint>();

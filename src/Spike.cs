@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class Spike : SpikeAbstract
 {
-    public Spike()
-    {
-    }
-
     public override IEnumerator Show()
     {
         yield return new WaitForSeconds(0.5f);

@@ -13,10 +13,6 @@ public abstract class SpikeAbstract : GroundObject
 
     private bool isActive;
 
-    protected SpikeAbstract()
-    {
-    }
-
     public override void Awake()
     {
         base.Awake();

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class SpikeLittle : SpikeAbstract
 {
-    public SpikeLittle()
-    {
-    }
-
     public override IEnumerator Show()
     {
         yield return new WaitForSeconds(0.5f);

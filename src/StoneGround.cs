@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class StoneGround : Ground
 {
-    public StoneGround()
-    {
-    }
-
     public override void Awake()
     {
         base.Awake();
